@@ -47,6 +47,13 @@ public abstract class MatchSession : Session
 		return int.Parse(parts[parts.Length - 1].Split(' ')[0]);
 	}
 
+	/// <summary>Throws at the middle of a number's segment at that distance from the bull.</summary>
+	protected int Throw(int aNumber, float aRadius)
+	{
+		float a = (90f - 18f * System.Array.IndexOf(Numbers, aNumber)) * MathF.PI / 180f;
+		return Throw(aRadius * MathF.Cos(a), aRadius * MathF.Sin(a));
+	}
+
 	/// <summary>The score of a point of the board's face, from a standard board's layout.</summary>
 	protected static int Segment(float x, float y)
 	{
