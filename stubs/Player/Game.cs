@@ -131,6 +131,10 @@ public static class Game
 			{
 				line += " [" + ((UISprite)c).spriteName + " " + ((UISprite)c).alpha.ToString("0.##", CultureInfo.InvariantCulture) + "]";
 			}
+			else if (c is ParticleSystem)
+			{
+				line += ((ParticleSystem)c).enableEmission ? " (emitting)" : " (not emitting)";
+			}
 			else if (c is AudioSource && ((AudioSource)c).clip != null)
 			{
 				line += " (sound " + ((AudioSource)c).clip.name + (((AudioSource)c).mute ? ", muted)" : ")");

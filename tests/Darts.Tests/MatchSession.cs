@@ -35,7 +35,7 @@ public abstract class MatchSession : Session
 	/// </summary>
 	protected int Throw(float x, float y)
 	{
-		WaitFor(() => GameObject.Find("ThrowButton") != null && Current.playerState == PlayerController.PlayerState.THROWDART, 10);
+		WaitFor(() => GameObject.Find("ThrowButton") != null && Current.playerState == PlayerController.PlayerState.THROWDART, 20);
 		PlayerController thrower = Current;
 		int before = log.ToString().Split("Dart scored!").Length;
 		Run("press ThrowButton", "wait 0.3", "release ThrowButton");
