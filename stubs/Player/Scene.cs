@@ -203,11 +203,11 @@ public static class Scene
 	public static void BuildCameraTest()
 	{
 		GameObject camera = Make("Main Camera", null);
+		camera.transform.position = new Vector3(0, 0, -50);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<CameraTestScript>();
-		GameObject board = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/DartBoard_Prefab"));
-		board.transform.position = new Vector3(0, 0, 100);
-		Make("Dart", null).transform.position = new Vector3(0, -20, 10);
+		UnityEngine.Object.Instantiate(Resources.Load("Prefabs/DartBoard_Prefab"));
+		Make("Dart", null).transform.position = new Vector3(0, -5, -40);
 	}
 
 	/// <summary>The in-game HUD that InterfacePanel fills, with its templates.</summary>
