@@ -78,7 +78,7 @@ public class AimpointScript : MonoBehaviour
 		if (AccuracyOffsetDelay <= 0f)
 		{
 			AccuracyOffsetSpeed = Random.Range(1f, 10f);
-			offsetDelay = 0.3f + Random.Range(0f, 0.8f);
+			AccuracyOffsetDelay = 0.3f + Random.Range(0f, 0.8f);
 		}
 
 		tTime += Time.deltaTime * 5f;
