@@ -58,7 +58,6 @@ namespace UnityEngine
 	{
 		public WrapMode wrapMode;
 		Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
-		string playing;
 
 		public void AddClip(AnimationClip aClip, string aName)
 		{
@@ -72,13 +71,7 @@ namespace UnityEngine
 
 		public bool Play(string aName)
 		{
-			playing = aName;
 			return clips.ContainsKey(aName);
-		}
-
-		public bool IsPlaying(string aName)
-		{
-			return playing == aName;
 		}
 	}
 

@@ -36,7 +36,6 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
 		public static Vector3 operator *(float f, Vector3 a) { return a * f; }
 		public static Vector3 operator /(Vector3 a, float f) { return new Vector3(a.x / f, a.y / f, a.z / f); }
@@ -95,11 +94,6 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0);
-		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ")";
 		}
 	}
 
@@ -232,19 +226,6 @@ namespace UnityEngine
 		{
 			get { return new Color(1, 1, 1, 1); }
 		}
-
-		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
-		public static bool operator !=(Color a, Color b) { return !(a == b); }
-
-		public override bool Equals(object o)
-		{
-			return o is Color && this == (Color)o;
-		}
-
-		public override int GetHashCode()
-		{
-			return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode();
-		}
 	}
 
 	public struct Ray
@@ -281,6 +262,5 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 center;
-		public Vector3 size;
 	}
 }

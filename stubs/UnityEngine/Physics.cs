@@ -66,12 +66,11 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		public override Bounds bounds
 		{
-			get { return new Bounds { center = transform.position + center, size = size }; }
+			get { return new Bounds { center = transform.position }; }
 		}
 
 		internal override float Hit(Ray aRay)
@@ -110,7 +109,7 @@ namespace UnityEngine
 					lo = new Vector3(MathF.Min(lo.x, v.x), MathF.Min(lo.y, v.y), MathF.Min(lo.z, v.z));
 					hi = new Vector3(MathF.Max(hi.x, v.x), MathF.Max(hi.y, v.y), MathF.Max(hi.z, v.z));
 				}
-				return new Bounds { center = transform.position + (lo + hi) / 2f, size = hi - lo };
+				return new Bounds { center = transform.position + (lo + hi) / 2f };
 			}
 		}
 

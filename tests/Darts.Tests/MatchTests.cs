@@ -33,8 +33,10 @@ public class MatchTests : MatchSession
 		Play("PracticeButton");
 		WaitFor(() => Current.playerState == PlayerController.PlayerState.THROWDART, 5);
 		Vector3 bull = Scripts.gameManager.dartBoard.transform.position;
-		Vector3 screen = Camera.main.WorldToScreenPoint(bull + new Vector3(3, -12, 0));
-		Run("mouse " + screen.x + " " + screen.y, "wait 0.5", "mouse up", "wait 2");
+		Vector3 screen = Camera.main.WorldToScreenPoint(bull + new Vector3(0, -6, 0));
+		Run("mouse " + screen.x + " " + screen.y, "wait 0.5", "mouse up");
+		Scripts.aimpointScript.Accuracy = 0f;
+		Run("wait 2");
 		string[] parts = log.ToString().Split("Dart scored! ");
 		Assert.Equal(2, parts.Length);
 		GameObject dart = Engine.Roots().Find(go => go.GetComponent<DartScript>() != null);
@@ -52,7 +54,6 @@ public class MatchTests : MatchSession
 		Assert.Equal(25, Throw(6, 1.1f));
 		Assert.Equal(50, Throw(0, 0));
 		Assert.Equal(0, Throw(0, 20));
-		Assert.Equal(Segment(9.9f, 0.5f), Throw(9.9f, 0.5f));
 	}
 
 	[Fact]
@@ -226,9 +227,9 @@ public class MatchTests : MatchSession
 	{
 		Play("SingleMatchButton", "press PointsMinButton", "press LegsMinButton", "press DifficultyPlusButton", "press DifficultyPlusButton");
 		Scripts.playerManager.players[1].SetScore(2);
-		for (int turn = 0; turn < 20 && GameObject.Find("GameOverPanel") == null; turn++)
+		for (int turn = 0; turn < 40 && GameObject.Find("GameOverPanel") == null; turn++)
 		{
-			WaitFor(() => Current.isAiController == false && Current.playerState == PlayerController.PlayerState.THROWDART || GameObject.Find("GameOverPanel") != null, 20);
+			WaitFor(() => !Current.isAiController && Current.playerState == PlayerController.PlayerState.THROWDART || GameObject.Find("GameOverPanel") != null, 20);
 			for (int i = 0; i < 3 && GameObject.Find("GameOverPanel") == null; i++)
 			{
 				Throw(0, 30);

@@ -42,7 +42,7 @@ public class TournamentTests : MatchSession
 		Assert.Equal(neighbour, GameData.tournamentCurrentCPU);
 		WinNextMatch("Best 16", "Easy", 301);
 		Assert.Equal(GameData.playerName, GameData.tournamentBest8[seat / 2]);
-		Assert.Contains("Player1Name \"" + GameData.playerName + "\"", Show());
+		Assert.Equal(3, Show().Split("Name \"" + GameData.playerName + "\"").Length);
 		WinNextMatch("Quarter Final", "Medium", 301);
 		WinNextMatch("Semi Final", "Hard", 501);
 		WinNextMatch("Final", "Extreme", 501);
