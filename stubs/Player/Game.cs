@@ -34,11 +34,12 @@ public static class Game
 			return true;
 		}
 		string what = words.Length > 1 ? words[1] : string.Empty;
+		GameObject named = GameObject.Find(what);
 		switch (words[0])
 		{
 			case "press":
 			case "release":
-				Button button = Find(what) == null ? null : Find(what).GetComponent<Button>();
+				Button button = named == null ? null : named.GetComponent<Button>();
 				Action action = button == null ? null : words[0] == "press" ? button.press : button.release;
 				if (button == null)
 				{
@@ -50,7 +51,7 @@ public static class Game
 				}
 				break;
 			case "type":
-				UIInput input = Find(what) == null ? null : Find(what).GetComponent<UIInput>();
+				UIInput input = named == null ? null : named.GetComponent<UIInput>();
 				if (input == null)
 				{
 					Console.WriteLine("There is no input " + what + ".");
@@ -101,11 +102,6 @@ public static class Game
 		}
 		Engine.Frame();
 		return true;
-	}
-
-	static GameObject Find(string aName)
-	{
-		return GameObject.Find(aName);
 	}
 
 	static float Number(string aText)
