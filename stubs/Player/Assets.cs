@@ -1,7 +1,8 @@
 /*
  * Stand-in for the game's resources: blank prefabs, materials with no texture and silent clips with a
  * length, registered under the paths that the scripts load. The board has one mesh collider per
- * segment, sized as a standard board in centimetres with its face at the prefab's z.
+ * segment, sized as a standard board in centimetres with its face at the prefab's z. Each stage has a
+ * wall collider at its own position, reaching well behind the board on every side; a dart on it scores 0.
  */
 using System;
 using System.Collections.Generic;
@@ -16,7 +17,9 @@ public static class Assets
 		Engine.buildingAsset = true;
 		foreach (string stage in new[] { "GarageStage", "BarStage", "ChampionshipStage" })
 		{
-			Resources.Register("Prefabs/" + stage + "_Prefab", Scene.Make(stage + "_Prefab", null));
+			GameObject prefab = Scene.Make(stage + "_Prefab", null);
+			Scene.Make("Stage_Wall", prefab).AddComponent<BoxCollider>().size = new Vector3(400f, 400f, 1f);
+			Resources.Register("Prefabs/" + stage + "_Prefab", prefab);
 		}
 		GameObject disco = Scene.Make("Disco", (GameObject)Resources.Load("Prefabs/ChampionshipStage_Prefab"));
 		Scene.Make("Light1", disco).AddComponent<ParticleSystem>();

@@ -33,14 +33,17 @@ public class MatchTests : MatchSession
 		Play("PracticeButton");
 		WaitFor(() => Current.playerState == PlayerController.PlayerState.THROWDART, 5);
 		Vector3 bull = Scripts.gameManager.dartBoard.transform.position;
-		Vector3 screen = Camera.main.WorldToScreenPoint(bull + new Vector3(0, -6, 0));
+		Vector3 screen = Camera.main.WorldToScreenPoint(bull + new Vector3(0, -20, 0));
 		Run("mouse " + screen.x + " " + screen.y, "wait 0.5", "mouse up");
 		Scripts.aimpointScript.Accuracy = 0f;
 		Run("wait 2");
 		string[] parts = log.ToString().Split("Dart scored! ");
 		Assert.Equal(2, parts.Length);
 		GameObject dart = Engine.Roots().Find(go => go.GetComponent<DartScript>() != null);
-		Vector3 landed = dart.transform.position - bull;
+		// Aimed from the wall, the dart ends behind the board: score where its line meets the face.
+		Vector3 origin = Scripts.armScript.dart.transform.position, end = dart.transform.position;
+		Vector3 landed = origin + (end - origin) * ((bull.z - origin.z) / (end.z - origin.z)) - bull;
+		Assert.InRange(landed.y, -17f, -1.59f);
 		Assert.Equal(Segment(landed.x, landed.y).ToString(), parts[1].Split(' ')[0]);
 	}
 
