@@ -51,10 +51,11 @@ public class InterfaceScript : MonoBehaviour
 	/// </summary>
 	public void UpdatePlayerName()
 	{
+		string lOldName = GameData.playerName;
 		GameData.playerName = profilePanel.GetComponent<ProfilePanel>().PlayerName.GetComponent<UIInput>().text;
 		PlayerPrefs.SetString("_playerName", GameData.playerName);
 		Scripts.profilePanel.UpdatePlayerName();
-		GameData.ResetTournamentData();
+		if (GameData.playerName != lOldName) GameData.ResetTournamentData();
 
 		PlayerPrefs.Save();
 	}
@@ -64,10 +65,11 @@ public class InterfaceScript : MonoBehaviour
 	/// </summary>
 	public void UpdatePlayer2Name()
 	{
+		string lOldName = GameData.player2Name;
 		GameData.player2Name = profilePanel.GetComponent<ProfilePanel>().Player2Name.GetComponent<UIInput>().text;
 		PlayerPrefs.SetString("_player2Name", GameData.player2Name);
 		Scripts.profilePanel.UpdatePlayer2Name();
-		GameData.ResetTournamentData();
+		if (GameData.player2Name != lOldName) GameData.ResetTournamentData();
 		
 		PlayerPrefs.Save();
 	}

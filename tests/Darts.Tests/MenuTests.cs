@@ -75,9 +75,12 @@ public class MenuTests : Session
 	}
 
 	[Fact]
-	public void ProfileSavesBothNamesResetsTheTournamentAndKeepsFlightAndHandInBounds()
+	public void ProfileSavesBothNamesResetsTheTournamentOnANameChangeAndKeepsFlightAndHandInBounds()
 	{
 		Run("wait 2", "press TournamentButton", "press TournamentNewTournamentButton", "press TournamentBackButton");
+		Run("press ProfileButton", "press ProfileBackButton", "press TournamentButton");
+		Assert.NotNull(GameObject.Find("TournamentNextMatchButton"));
+		Run("press TournamentBackButton");
 		Run("press ProfileButton", "type PlayerName Bob", "type Player2Name Ann", "press ProfileBackButton");
 		Assert.Contains("_tournamentInTournament\tFalse", File.ReadAllText(prefs));
 		for (int i = 0; i < 9; i++)
