@@ -205,8 +205,8 @@ public class PlayerController : MonoBehaviour
 						Scripts.gameManager.EnableDisco ();
 					}
 					totalPointsScored += pointsThisTurn;
-					// Points per turn, e.g. 300 points over 4 turns gives 75.
-					averagePoints = (totalPointsScored / throwTurns);
+					// Points per turn, e.g. 301 points over 4 turns gives 75.25.
+					averagePoints = ((float)totalPointsScored / throwTurns);
 					Scripts.interfaceScript.interfacePanelScript.PointsThisTurn.text = pointsThisTurn.ToString ();
 					// The bands do not overlap: 100 to 139, 140 to 179, and exactly 180.
 					if (pointsThisTurn >= 100 && pointsThisTurn < 140)
