@@ -296,6 +296,7 @@ public class TournamentPanel : MonoBehaviour
 		{
 			Destroy(g);
 		}
+		matchList.Clear();
 	}
 	
 	private void Update()
