@@ -9,6 +9,7 @@ public class ArmScript : MonoBehaviour
 {
 	public GameObject dart;
 	List<Material>	armMaterial;
+	Material dartMaterial;
 	public float ThrowAnimationDuration;
 	public float ReleaseDartTime = 0.7f;
 	
@@ -87,8 +88,10 @@ public class ArmScript : MonoBehaviour
 	
 	public void UpdateDartMaterial()
 	{
-		// Each call instantiates a fresh material from "Materials/Darts/Dart{id}_Material"; a
-		// missing id gives a null load and the cast fails.
-		dart.GetComponentInChildren<MeshRenderer>().sharedMaterial = (Material)Instantiate(Resources.Load("Materials/Darts/Dart" + Scripts.playerManager.players[0].dartMaterialID.ToString() + "_Material", typeof(Material)));
+		// Each call instantiates a fresh material from "Materials/Darts/Dart{id}_Material" in place
+		// of the previous call's; a missing id gives a null load and the cast fails.
+		Destroy(dartMaterial);
+		dartMaterial = (Material)Instantiate(Resources.Load("Materials/Darts/Dart" + Scripts.playerManager.players[0].dartMaterialID.ToString() + "_Material", typeof(Material)));
+		dart.GetComponentInChildren<MeshRenderer>().sharedMaterial = dartMaterial;
 	}
 }
