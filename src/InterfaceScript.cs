@@ -101,8 +101,7 @@ public class InterfaceScript : MonoBehaviour
 		
 		Scripts.audioManager.PlaySFX("Menu/Click", 1f, 0);
 				
-		string buttonName = aButtonName;
-		switch (buttonName)
+		switch (aButtonName)
 		{
 		case "PracticeButton":
 			GameData.gameType = GameData.GameType.PRACTICE;
@@ -452,8 +451,7 @@ public class InterfaceScript : MonoBehaviour
 	{
 		Debug.Log("Interface OnReleaseButton received: " + aButtonName);
 		
-		string releaseButtonName = aButtonName;
-		switch (releaseButtonName)
+		switch (aButtonName)
 		{
 		case "ThrowButton":
 			throwButtonHold = false;
