@@ -64,7 +64,7 @@ public class InterfacePanel : MonoBehaviour {
         for (int i = 0; i < playerCount; i++)
         {
 
-            GameObject lPBar = (GameObject)Instantiate(PlayerBar);
+            GameObject lPBar = Instantiate(PlayerBar);
             lPBar.transform.parent = TopBar.transform.parent;
             // Bars are spaced 34 units apart starting at -28: -28, -62, -96.
             lPBar.transform.localPosition = new Vector3(0, -(28 + (i * 34)), 0);
@@ -116,7 +116,7 @@ public class InterfacePanel : MonoBehaviour {
         {
             TopBar.transform.FindChild("TextGameMode").GetComponent<UILabel>().text = GameData.gameTargetSets.ToString() + " Sets, " + GameData.gameTargetLegs.ToString() + " Legs";
         }
-        pTurnIndicator = (GameObject)Instantiate(TurnIndicator);
+        pTurnIndicator = Instantiate(TurnIndicator);
         pTurnIndicator.transform.parent = TopBar.transform.parent;
 		pTurnIndicator.transform.localScale = new Vector3(1,1,1);
         // The first player's turn is shown by default.
@@ -200,7 +200,7 @@ public class InterfacePanel : MonoBehaviour {
         }
         Scripts.audioManager.PlaySFX("LegWonJingle", 1f, 0);
         Scripts.audioManager.PlaySFX("Applause2", 1f, 0);
-        GameObject lGameShot = (GameObject)Instantiate(GameShotBar);
+        GameObject lGameShot = Instantiate(GameShotBar);
         lGameShot.transform.parent = TopBar.transform.parent;
         lGameShot.transform.localScale = new Vector3(1, 1, 1);
         lGameShot.transform.position = PlayerBars[aPlayer - 1].transform.position;
@@ -216,7 +216,7 @@ public class InterfacePanel : MonoBehaviour {
         }
         Scripts.audioManager.PlaySFX("LegWonJingle", 1f, 0);
         Scripts.audioManager.PlaySFX("Applause2", 1f, 0);
-        GameObject lSetShot = (GameObject)Instantiate(SetShotBar);
+        GameObject lSetShot = Instantiate(SetShotBar);
         lSetShot.transform.parent = TopBar.transform.parent;
         lSetShot.transform.localScale = new Vector3(1, 1, 1);
         lSetShot.transform.position = PlayerBars[aPlayer - 1].transform.position;
@@ -229,7 +229,7 @@ public class InterfacePanel : MonoBehaviour {
         {
             return;
         }
-        GameObject lNoScore = (GameObject)Instantiate(NoScoreBar);
+        GameObject lNoScore = Instantiate(NoScoreBar);
         lNoScore.transform.parent = TopBar.transform.parent;
         lNoScore.transform.localScale = new Vector3(1, 1, 1);
         lNoScore.transform.position = PlayerBars[aPlayer - 1].transform.position;
@@ -242,7 +242,7 @@ public class InterfacePanel : MonoBehaviour {
         {
             return;
         }
-        GameObject lWhite = (GameObject)Instantiate(FadeOutWhite);
+        GameObject lWhite = Instantiate(FadeOutWhite);
         lWhite.transform.parent = transform;
         Destroy(lWhite, 1.5f);
     }
@@ -250,7 +250,7 @@ public class InterfacePanel : MonoBehaviour {
 	public void ShowPoints(int aPoints){
 		if(enabled == false)
 			return;
-		GameObject lBar = (GameObject)Instantiate (PointsMessage);
+		GameObject lBar = Instantiate (PointsMessage);
         lBar.transform.parent = CenterBar.transform;
 		lBar.transform.localPosition = new Vector3(0,-170,0);
 		lBar.transform.localScale = new Vector3(1,1,1);
@@ -267,7 +267,7 @@ public class InterfacePanel : MonoBehaviour {
 	public void ShowMessage(string aTitle, string aMessage){
 		if(enabled == false)
 			return;
-		GameObject lBar = (GameObject)Instantiate (Message);
+		GameObject lBar = Instantiate (Message);
         lBar.transform.parent = CenterBar.transform;
 		lBar.transform.localPosition = new Vector3(0,-170,0);
 		lBar.transform.localScale = new Vector3(1,1,1);
@@ -283,7 +283,7 @@ public class InterfacePanel : MonoBehaviour {
 	public void ShowAchievement(string anAchievement){
 		if(enabled == false)
 			return;
-		GameObject lBar = (GameObject)Instantiate (Achievement);
+		GameObject lBar = Instantiate (Achievement);
         // Parented to the always-on panel, so the popup still shows when this panel is hidden.
         lBar.transform.parent = Scripts.interfaceScript.alwaysOnPanel.transform.FindChild("TopLeftAnchor").transform;
 		lBar.transform.localScale = new Vector3(1,1,1);

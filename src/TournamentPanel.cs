@@ -57,7 +57,7 @@ public class TournamentPanel : MonoBehaviour
 		// tournamentBest16 in pairs (indexes 0 to 15).
 		for(int c = 0 ; c < 8 ; c++)
 		{
-			GameObject Temp = Instantiate(Match) as GameObject;
+			GameObject Temp = Instantiate(Match);
 			Temp.transform.parent = Center.transform;
 			if(c < 8)
 				Temp.transform.localPosition =  new Vector3(-600 , c * 120 - 240 , 0);
@@ -124,7 +124,7 @@ public class TournamentPanel : MonoBehaviour
 		// matches.
 		for(int c = 0 ; c < 4 ; c++)
 		{
-			GameObject Temp = Instantiate(Match) as GameObject;
+			GameObject Temp = Instantiate(Match);
 			Temp.transform.parent = Center.transform;
 			if(c < 4)
 				Temp.transform.localPosition =  new Vector3(-400 , c * 240 - 180 , 0);
@@ -180,7 +180,7 @@ public class TournamentPanel : MonoBehaviour
 		// Semi finals: 2 matches at x -200, at y -60 and 420, spaced 480 apart.
 		for(int c = 0 ; c < 2 ; c++)
 		{
-			GameObject Temp = Instantiate(Match) as GameObject;
+			GameObject Temp = Instantiate(Match);
 			Temp.transform.parent = Center.transform;
 			if(c < 2)
 				Temp.transform.localPosition =  new Vector3(-200 , c * 480 - 60 , 0);
@@ -233,7 +233,7 @@ public class TournamentPanel : MonoBehaviour
 		
 		// The final is placed by hand at (0, 180); its round caption stays active as set on the
 		// prefab.
-		GameObject Temp2 = Instantiate(Match) as GameObject;
+		GameObject Temp2 = Instantiate(Match);
 		Temp2.transform.parent = Center.transform;
 		Temp2.transform.localPosition =  new Vector3(0 , 180 , 0);
 		
@@ -274,7 +274,7 @@ public class TournamentPanel : MonoBehaviour
 		// the view moves to the winner box.
 		if(GameData.tournamentWinner != string.Empty)
 		{
-			GameObject Temp3 = Instantiate(Winner) as GameObject;
+			GameObject Temp3 = Instantiate(Winner);
 			Temp3.transform.parent = Center.transform;
 			Temp3.transform.localPosition =  new Vector3(210 , 180 , 0);
 			Temp3.transform.localScale = new Vector3(1,1,1);
