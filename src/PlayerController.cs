@@ -516,12 +516,12 @@ public class PlayerController : MonoBehaviour
 		// Remaining after this dart: score minus points already thrown this turn minus this dart.
 		// Example: score 40, nothing thrown yet, a double scoring 40 gives 0 and wins the leg;
 		// score 40 with 20 already thrown and a dart of 19 leaves 1 and is a bust.
-		int tempOfThisTurn = score - pointsThisTurn;
-		tempOfThisTurn = tempOfThisTurn - aScore;
+		int pointsLeft = score - pointsThisTurn;
+		pointsLeft = pointsLeft - aScore;
 
 		// CHECK FOR LEG WIN
 		// If points left from target is 0, means current player won the leg
-		if (tempOfThisTurn == 0 &&
+		if (pointsLeft == 0 &&
 			aDouble == true)
 		{
 			legs += 1;
@@ -529,7 +529,7 @@ public class PlayerController : MonoBehaviour
 			Scripts.interfaceScript.interfacePanelScript.SetLegsOfPlayer (playerID, legs);
 		}
 		// CHECK FOR NO SCORES (DARTS WITHOUT POINTS)
-		else if (tempOfThisTurn <= 1)
+		else if (pointsLeft <= 1)
 		{
 			pNoScoreThisThrow = true;
 			if (isAiController == false)

@@ -14,32 +14,32 @@ public class WhatToThrow : MonoBehaviour
 		// of a checkout.
 		if (aScore > 170)
 		{
-			// Random.Range with int bounds excludes the upper bound, so num1 lies between 1 and 24
+			// Random.Range with int bounds excludes the upper bound, so roll lies between 1 and 24
 			// inclusive.
-			int num1 = Random.Range(1, 25);
+			int roll = Random.Range(1, 25);
 			// The odds are 10/24 for three treble 20s, 5/24 each for the next two bands, 3/24 for
 			// 20,18,18 and 1/24 for 20,20,18.
-			if (num1 <= 10)
+			if (roll <= 10)
 			{
 				temp = "Score_20_Triple,Score_20_Triple,Score_20_Triple";
 			}
-			if (num1 > 10 && num1 <= 15)
+			if (roll > 10 && roll <= 15)
 			{
 				temp = "Score_19_Triple,Score_19_Triple,Score_19_Triple";
 			}
-			if (num1 > 15 && num1 <= 20)
+			if (roll > 15 && roll <= 20)
 			{
 				temp = "Score_20_Triple,Score_20_Triple,Score_19_Triple";
 			}
-			if (num1 > 20 && num1 <= 23)
+			if (roll > 20 && roll <= 23)
 			{
 				temp = "Score_20_Triple,Score_18_Triple,Score_18_Triple";
 			}
-			if (num1 > 23 && num1 <= 24)
+			if (roll > 23 && roll <= 24)
 			{
 				temp = "Score_20_Triple,Score_20_Triple,Score_18_Triple";
 			}
-			if (num1 > 24)
+			if (roll > 24)
 			{
 				temp = "Score_20_Triple,Score_20_Triple,Score_25_Double";
 			}
