@@ -59,11 +59,11 @@ public class AudioManager : MonoBehaviour
 	
 	public AudioSource	PlaySFX(string aSource, float aVolume, int aLoop)
 	{
-		AudioClip		source 			= Resources.Load("Audio/SFX/" + aSource) as AudioClip;
+		AudioClip		clip 				= Resources.Load("Audio/SFX/" + aSource) as AudioClip;
 		AudioSource		audioSource		= gameObject.AddComponent<AudioSource>();			
 		
 		audioSource.priority				= 10;
-		audioSource.clip					= source;
+		audioSource.clip					= clip;
 		audioSource.volume					= aVolume;
 		audioSource.minDistance				= 50;
 		audioSource.dopplerLevel			= 0;
@@ -80,8 +80,8 @@ public class AudioManager : MonoBehaviour
 		if(aLoop >= 0)
 		{
 			// The component is destroyed after the clip plays aLoop+1 times, e.g. a 2 s clip with
-			// aLoop 1 is removed at 4 s. A missing clip makes source null and this throws.
-			Destroy(audioSource, source.length * (aLoop + 1));
+			// aLoop 1 is removed at 4 s. A missing clip loads as null and this throws.
+			Destroy(audioSource, clip.length * (aLoop + 1));
 		}
 		
 		audioSource.Play();	
@@ -93,12 +93,12 @@ public class AudioManager : MonoBehaviour
 	
 	public AudioSource PlayMusic(string aSource, float aVolume)
 	{
-		AudioClip		source 				= Resources.Load("Audio/Music/" + aSource) as AudioClip;
+		AudioClip		clip 					= Resources.Load("Audio/Music/" + aSource) as AudioClip;
 		AudioSource		audioSource			= gameObject.AddComponent<AudioSource>();			
 		
 		// Music takes priority 1 and SFX 10; lower values are cut last when voices run short.
 		audioSource.priority				= 1;
-		audioSource.clip					= source;
+		audioSource.clip					= clip;
 		audioSource.volume					= aVolume;
 		audioSource.minDistance				= 50;
 		audioSource.dopplerLevel			= 0;
