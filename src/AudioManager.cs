@@ -59,7 +59,7 @@ public class AudioManager : MonoBehaviour
 	
 	public AudioSource	PlaySFX(string aSource, float aVolume, int aLoop)
 	{
-		AudioClip		clip 				= Resources.Load("Audio/SFX/" + aSource) as AudioClip;
+		AudioClip		clip 			= Resources.Load("Audio/SFX/" + aSource) as AudioClip;
 		AudioSource		audioSource		= gameObject.AddComponent<AudioSource>();			
 		
 		audioSource.priority				= 10;
@@ -93,7 +93,7 @@ public class AudioManager : MonoBehaviour
 	
 	public AudioSource PlayMusic(string aSource, float aVolume)
 	{
-		AudioClip		clip 					= Resources.Load("Audio/Music/" + aSource) as AudioClip;
+		AudioClip		clip 				= Resources.Load("Audio/Music/" + aSource) as AudioClip;
 		AudioSource		audioSource			= gameObject.AddComponent<AudioSource>();			
 		
 		// Music takes priority 1 and SFX 10; lower values are cut last when voices run short.
